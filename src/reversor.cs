@@ -29,15 +29,15 @@ public class reversor : MonoBehaviour
         {
             cor = 0;
         }
-        // cor 0 draws black and 1 white, the opposite of the runner's inttroc mapping.
+        // cor 0 draws white and 1 black, as the runner's inttroc does.
         if (cor == 0)
         {
-            cores.color = Color.black;
+            cores.color = Color.white;
 
         }
         else
         {
-            cores.color = Color.white;
+            cores.color = Color.black;
         }
         
     }
