@@ -52,8 +52,8 @@ public static class Host
         behind.tela = over;
 
         var floor = new GameObject().AddComponent<BoxCollider2D>();
-        floor.size = new Vector3(60, 1, 0);
-        floor.transform.position = new Vector3(25, -0.5f, 0);
+        floor.size = new Vector3(52, 1, 0); // from behind the start to the first platform
+        floor.transform.position = new Vector3(20, -0.5f, 0);
         new GameObject { tag = "Spowfundo" };
         var background = new GameObject().AddComponent<distanciadofundo>();
         background.fundo = background.gameObject;
