@@ -206,16 +206,27 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         public static string path = "playerprefs.txt";
+        static string readFrom;
+        static Dictionary<string, float> prefs;
 
-        static Dictionary<string, float> Read() => File.Exists(path)
-            ? File.ReadLines(path).Select(line => line.Split('=')).ToDictionary(p => p[0], p => float.Parse(p[1], CultureInfo.InvariantCulture))
-            : new();
+        // The file is read once for each path and kept in memory; it is written when a value changes.
+        static Dictionary<string, float> Read()
+        {
+            if (readFrom != path)
+            {
+                prefs = File.Exists(path)
+                    ? File.ReadLines(path).Select(line => line.Split('=')).ToDictionary(p => p[0], p => float.Parse(p[1], CultureInfo.InvariantCulture))
+                    : new();
+                readFrom = path;
+            }
+            return prefs;
+        }
 
         public static float GetFloat(string key) => Read().GetValueOrDefault(key);
 
         public static void SetFloat(string key, float value)
         {
-            var prefs = Read();
+            if (Read().TryGetValue(key, out var old) && old == value) return;
             prefs[key] = value;
             File.WriteAllLines(path, prefs.Select(p => p.Key + "=" + p.Value.ToString(CultureInfo.InvariantCulture)));
         }
